@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class BrickSetupScript : MonoBehaviour
+{
+	
+	
+	public  void  Update (){
+	}
+}

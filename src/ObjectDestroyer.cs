@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ObjectDestroyer : MonoBehaviour
+{
+	
+	public  void  Update (){
+	}
+}

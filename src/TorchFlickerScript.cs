@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TorchFlickerScript : MonoBehaviour
+{
+	public TorchFlickerScript()
+	{
+	}
+
+	/// <summary>
+	/// Start and Main are empty, so attaching this component changes nothing.
+	/// </summary>
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}
