@@ -70,6 +70,8 @@ public class AudioPreferencecontrols : MonoBehaviour
 			PlayerPrefs.SetInt("SmoothingQuality", (int)SmoothingselectionGridInt);
 		Application.LoadLevel("Preferences");
 		}
+		if (GUI.Button (new Rect (Screen.width-Screen.width/3-10,10,Screen.width/3,Screen.height/7),"Reset to defaults"))
+			ConfirmDefaults = 1;
 	
 		}
 	

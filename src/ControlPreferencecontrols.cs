@@ -76,6 +76,8 @@ public class ControlPreferencecontrols : MonoBehaviour
 			if (ToggleXInvert) PlayerPrefs.SetInt("InvertX",1); else PlayerPrefs.SetInt("InvertX",0);
 			Application.LoadLevel("Preferences");
 		}
+		if (GUI.Button (new Rect (Screen.width-Screen.width/3-10,10,Screen.width/3,Screen.height/7),"Reset to defaults"))
+			ConfirmDefaults = 1;
 		}
 
 		if  (object.Equals(ConfirmDefaults, 1)){

@@ -88,6 +88,9 @@ public class GraphicsPreferencecontrols : MonoBehaviour
 				
 				
 			}
+			if(GUI.Button(new Rect(Screen.width-Screen.width/3-10,10,Screen.width/3,Screen.height/7),"Reset to defaults")){
+				ConfirmDefaults = 1;
+			}
 		
 		}
 		

@@ -24,9 +24,8 @@ public class MaterialTextureAnimator : MonoBehaviour
 			updatedframe =0;
 		}
 		
-		// The texture is loaded only on a frame whose index equals the last frame's index, so each
-		// interval loads it again on every frame after the first.
-		if( previousindex - index == 0)
+		// The texture is loaded on the frame whose index differs from the last frame's index.
+		if( previousindex - index != 0)
 		{
 			GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("ToppleTowerSunsetSea/ToppleTowersSunsetWater_00000" + index, typeof(Texture));
 			

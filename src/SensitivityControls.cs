@@ -67,7 +67,7 @@ public class SensitivityControls : MonoBehaviour
 	public int selectionGridInt = 0;
 
 	// Use this for initialization
-	public virtual void start()
+	public virtual void Start()
 	{
 		// All timings in this class use scaled time. At 0.004, one scaled second lasts 250 real
 		// seconds.

@@ -23,7 +23,7 @@ public class TutorialSensitivityControls : MonoBehaviour
 		DynamicReflections=true;
 	}
 	
-	public virtual void start()
+	public virtual void Start()
 	{
 		// Sets the slowed time scale used throughout. Sun is read by every level exit that stores
 		// its rotation.
@@ -518,7 +518,6 @@ public class TutorialSensitivityControls : MonoBehaviour
 		if (Gamestatus == "Success")
 		{
 			HandOfFateFrameIndex=(Time.time - HandOfFateStartTime) / 0.3f;
-			HandOfFateFrameIndex=HandOfFateFrameIndex;
 			if (!(HandOfFateFrameIndex >= 720) && !(HandOfFateLowerLimit >= 60))
 			{
 				// PingPong(Time.time*900, 1) swings between 0 and 1 with a period of 2/900 game

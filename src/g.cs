@@ -8,6 +8,7 @@ public class g : MonoBehaviour
 	public RenderTexture CameraTexture;
 	
 	public void FixedUpdate () {
+		StartCoroutine(ClearRenderTexture());
 	}
 	
 	/// <summary>
