@@ -94,7 +94,8 @@ public static class Scenes
 		{
 			if (f.GetValue(script) != null) continue;
 			var t = f.FieldType;
-			object value = t == typeof(GUISkin) ? new GUISkin { name = f.Name, customStyles = new[] { "Title", "Text", "Standard" }.Select(s => new GUIStyle { name = s }).ToArray() }
+			object value = t == typeof(string) ? ""
+				: t == typeof(GUISkin) ? new GUISkin { name = f.Name, customStyles = new[] { "Title", "Text", "Standard" }.Select(s => new GUIStyle { name = s }).ToArray() }
 				: t == typeof(RenderTexture) ? new RenderTexture { name = f.Name }
 				: typeof(Texture).IsAssignableFrom(t) ? new Texture2D { name = f.Name }
 				: t == typeof(AudioClip) ? new AudioClip { name = f.Name }

@@ -66,9 +66,9 @@ public class StartScreenControls : MonoBehaviour
             if (GUI.Button(new Rect(((float) (Screen.width / 3)), (((float) Screen.height) / 2.2f), ((float) (Screen.width / 4)), ((float) (Screen.height / 5))), "No"))
                 PlayerPrefs.SetInt("Startup", 0);
         }
-        // Any saved level of 6 or below clears Startup here, after the prompt has drawn, so the
-        // resume prompt only persists beyond level 6.
-        if (PlayerPrefs.GetInt("CurrentLevel") <= 6)
+        // Any saved level of 6 or below clears the resume flag here, after the prompt has drawn, so
+        // the resume prompt only persists beyond level 6; the quit prompt stays.
+        if (PlayerPrefs.GetInt("CurrentLevel") <= 6 && PlayerPrefs.GetInt("Startup") == 1)
             PlayerPrefs.SetInt("Startup", 0);
         // The main buttons are hidden while either prompt is showing.
         if (PlayerPrefs.GetInt("Startup") != 1 && PlayerPrefs.GetInt("Startup") != 2)
