@@ -53,12 +53,12 @@ namespace StandIn
 			public int frame;
 		}
 
+		// Loads a scene in place of everything, as a level load does: time and its settings go on.
 		public static void Start(string scene)
 		{
 			objects.Clear(); routines.Clear(); doomed.Clear(); touching.Clear(); Drawn.Clear();
 			LevelsAsked.Clear(); Errors.Clear(); queuedTouches.Clear(); touches.Clear();
-			queuedClick = null; pending = null; QuitAsked = false;
-			Time.time = fixedTime = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f; Time.maximumDeltaTime = 1 / 3f;
+			queuedClick = null; pending = null; QuitAsked = false; fixedTime = 0;
 			DoLoad(scene, false);
 		}
 

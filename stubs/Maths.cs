@@ -150,6 +150,11 @@ namespace UnityEngine
 			t = -2 * t * t * t + 3 * t * t;
 			return to * t + from * (1 - t);
 		}
+		public static float DeltaAngle(float current, float target)
+		{
+			float d = ((target - current) % 360 + 360) % 360;
+			return d > 180 ? d - 360 : d;
+		}
 		public static float PingPong(float t, float length)
 		{
 			t = Clamp(t - (float)Math.Floor(t / (length * 2)) * length * 2, 0, length * 2);

@@ -11,8 +11,13 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string objectName;
 		internal bool destroyed;
+		public string name
+		{
+			get => this is Component c ? c.gameObject.name : objectName;
+			set { if (this is Component c) c.gameObject.name = value; else objectName = value; }
+		}
 
 		public static implicit operator bool(Object o) => o is not null && !o.destroyed;
 		public static void Destroy(Object obj) => Host.Destroy(obj, 0);
@@ -119,8 +124,9 @@ namespace UnityEngine
 		internal virtual void Cloned() { }
 	}
 
-	public sealed class Transform : Component
+	public sealed class Transform : Component, IEnumerable
 	{
+		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;

@@ -168,4 +168,82 @@ public class LevelTests : Play
 		Host.Step(460);
 		Assert.True(Shows(second));
 	}
+
+	[Theory]
+	[InlineData(0.2f, 0, 2f, -1f)]
+	[InlineData(0.4f, 1, -4f, 2f)]
+	public void ATouchOutsideTheZoneTurnsTheCannonBySensitivityAndInversion(float sensitivity, int invert, float turn, float tilt)
+	{
+		var game = Level(20);
+		PlayerPrefs.SetFloat("ControlSensitivity", sensitivity);
+		PlayerPrefs.SetInt("InvertX", invert);
+		PlayerPrefs.SetInt("InvertY", invert);
+		float y0 = game.CameraCapsule.eulerAngles.y;
+		Touch(300, 200, 0, 0, TouchPhase.Began, 1);
+		Touch(310, 205, 10, 5, TouchPhase.Moved, 1);
+		Touch(310, 205, 0, 0, TouchPhase.Ended, 1);
+		Host.Step(5);
+		Assert.Equal(turn, Mathf.DeltaAngle(y0, game.CameraCapsule.eulerAngles.y), 3);
+		Assert.Equal(tilt, Mathf.DeltaAngle(0, game.transform.localEulerAngles.x), 3);
+	}
+
+	[Fact]
+	public void AHitWhileTurningHoldsTheTurningBack()
+	{
+		var game = Level(21);
+		Time.fixedDeltaTime = 0.0001f;
+		GameObject.Find("GreenBrick1").transform.position = game.transform.position;
+		Host.Step(2);
+		float y0 = game.CameraCapsule.eulerAngles.y;
+		Touch(300, 200, 0, 0, TouchPhase.Began, 1);
+		Touch(310, 200, 10, 0, TouchPhase.Moved, 1);
+		Touch(310, 200, 0, 0, TouchPhase.Ended, 1);
+		Assert.Equal(0.2f, Mathf.DeltaAngle(y0, game.CameraCapsule.eulerAngles.y), 3);
+	}
+
+	[Fact]
+	public void ATouchHeldInTheZoneWalks()
+	{
+		Level(22);
+		var walker = GameObject.Find("Walker").transform;
+		Touch(30, 30, 0, 0, TouchPhase.Began, 2);
+		Touch(50, 30, 20, 0, TouchPhase.Moved, 2);
+		Host.Step(30);
+		Assert.True(walker.position.x > 0.001f);
+		Assert.Equal(0f, walker.position.z);
+		Touch(50, 30, 0, 0, TouchPhase.Ended, 2);
+		float x = walker.position.x;
+		Host.Step(10);
+		Assert.Equal(x, walker.position.x);
+	}
+
+	[Fact]
+	public void TheBallFliesAlongTheViewWithAFlashAndSmoke()
+	{
+		Level(23);
+		Click("Fire");
+		Host.Step();
+		var flash = Camera.main.light;
+		Assert.True(flash.enabled);
+		Host.Step(3);
+		var ball = GameObject.Find("CannonBall(Clone)").GetComponent<Rigidbody>();
+		Assert.Equal(new[] { "ProduceSmoke" }, GameObject.Find("SmokeCannon(Clone)").GetComponent<PlayMakerFSM>().Fsm.Events);
+		var forward = Camera.main.transform.rotation * Vector3.forward;
+		Assert.Equal(1f, Vector3.Dot(ball.velocity / ball.velocity.magnitude, forward), 3);
+		Host.Step(10);
+		Assert.False(flash.enabled);
+		Assert.Equal(0.4f, flash.intensity);
+		ball.transform.position = GameObject.Find("DestroyZone").transform.position;
+		Host.Step(20);
+		Assert.Null(GameObject.Find("CannonBall(Clone)"));
+	}
+
+	[Fact]
+	public void NoSmokeWhenSmokeIsOff()
+	{
+		Level(24, true, "SmokeQuality", 0);
+		Click("Fire");
+		Host.Step(5);
+		Assert.Empty(GameObject.Find("SmokeCannon(Clone)").GetComponent<PlayMakerFSM>().Fsm.Events);
+	}
 }

@@ -13,6 +13,10 @@ public abstract class Play
 	{
 		Scenes.Install();
 		PlayerPrefs.DeleteAll();
+		Time.time = 0;
+		Time.timeScale = 1;
+		Time.fixedDeltaTime = 0.02f;
+		Time.maximumDeltaTime = 1 / 3f;
 	}
 
 	protected static void Open(string scene, int frames = 1)
