@@ -50,7 +50,8 @@ public static class Program
 					if (control == null) { Console.WriteLine($"no control '{label}' was drawn"); return false; }
 					Host.Click(control.Rect.x + control.Rect.width / 2, control.Rect.y + control.Rect.height / 2);
 				}
-				Step(1);
+				// The clicked pass drew the controls as they were; the next one shows the result.
+				Step(2);
 				return true;
 			case "touch":
 				Host.Touch(w.Length > 6 ? int.Parse(w[6]) : 0, new Vector2(F(w[1]), F(w[2])), new Vector2(F(w[3]), F(w[4])), Enum.Parse<TouchPhase>(w[5], true));

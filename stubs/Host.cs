@@ -15,7 +15,7 @@ namespace StandIn
 		public string Kind, Text;
 		public Rect Rect;
 		public float Alpha;
-		public override string ToString() => $"{Kind} \"{Text}\" {Rect}" + (Alpha < 1 ? $" alpha {Alpha:0.##}" : "");
+		public override string ToString() => $"{Kind} \"{(Text.Length > 70 ? Text.Substring(0, 70).Replace('\n', ' ') + "..." : Text)}\" {Rect}" + (Alpha < 1 ? $" alpha {Alpha:0.##}" : "");
 	}
 
 	public static class Host
