@@ -10,8 +10,8 @@ using UnityEngine;
 public class MouseLookiPhone : MonoBehaviour
 {
 	public int axis;
-	public float limitedFactor = 0.1f;
-	public float limitSeconds = 0.002f;
+	private const float LimitedFactor = 0.1f;
+	private const float LimitSeconds = 0.002f;
 	private Vector2 input;
 	private float limit = 1;
 
@@ -23,8 +23,8 @@ public class MouseLookiPhone : MonoBehaviour
 	// Holds the turning back for a short wait of game time after the cannon hits something.
 	public IEnumerator LimitSensitivity()
 	{
-		limit = limitedFactor;
-		yield return new WaitForSeconds(limitSeconds);
+		limit = LimitedFactor;
+		yield return new WaitForSeconds(LimitSeconds);
 		limit = 1;
 	}
 

@@ -41,7 +41,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) { if (Host.Verbose) Console.WriteLine(message); }
+		public static void Log(object message) { Console.WriteLine(message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { Host.Rays.Add(new Ray(start, dir)); }
 	}
 

@@ -27,7 +27,7 @@ namespace StandIn
 		public static readonly List<string> LevelsAsked = new List<string>(), Errors = new List<string>();
 		public static readonly List<Ray> Rays = new List<Ray>();
 		public static string LoadedScene;
-		public static bool QuitAsked, Verbose;
+		public static bool QuitAsked;
 		public static DeviceOrientation Orientation;
 		public static Vector3 Acceleration;
 		public static System.Collections.Generic.IDictionary<string, object> Prefs => PlayerPrefs.values;
@@ -153,9 +153,7 @@ namespace StandIn
 
 		static void Report(MonoBehaviour b, string message, Exception ex)
 		{
-			var text = $"{b.GetType().Name}.{message}: {ex.GetType().Name}: {ex.Message}";
-			Errors.Add(text);
-			if (Verbose) Console.Error.WriteLine(text);
+			Errors.Add($"{b.GetType().Name}.{message}: {ex.GetType().Name}: {ex.Message}");
 		}
 
 		internal static void Run(Routine r)
