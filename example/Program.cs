@@ -71,6 +71,11 @@ public static class Program
 				go.transform.position = new Vector3(F(w[^3]), F(w[^2]), F(w[^1]));
 				Step(1);
 				return true;
+			case "show":
+				var shown = GameObject.Find(string.Join(" ", w.Skip(1)));
+				if (shown == null) { Console.WriteLine("no such object"); return false; }
+				Console.WriteLine($"  position {shown.transform.position} rotation {shown.transform.eulerAngles}");
+				return false;
 			case "prefs":
 				foreach (var p in Host.Prefs) Console.WriteLine($"  {p.Key} = {p.Value}");
 				return false;

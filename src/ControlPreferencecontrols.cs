@@ -83,14 +83,15 @@ public class ControlPreferencecontrols : MonoBehaviour
 		if  (object.Equals(ConfirmDefaults, 1)){
 		GUI.Label (new Rect(Screen.width/2-220,100,300,50), "Are you sure you would like to reset to defaults ? ");
 			
-			// The quality keys are left as they are. The toggle fields are not changed here, so a
-			// later Back saves their current states over the reset InvertX and InvertY.
+			// The quality keys are left as they are.
 			if (GUI.Button (new Rect(Screen.width/2-220,200,120,50),"Yes")){
 				
 
 				PlayerPrefs.SetFloat("SoundEffectVolume", 0.5f);
 				PlayerPrefs.SetInt("InvertX",0);
 				PlayerPrefs.SetInt("InvertY",0);
+				ToggleXInvert = false;
+				ToggleYInvert = false;
 				PlayerPrefs.SetInt("DynamicLighting",1);
 				PlayerPrefs.SetInt("DynamicReflections",1);
 				PlayerPrefs.SetInt("SunRotation",90);

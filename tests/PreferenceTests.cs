@@ -69,6 +69,7 @@ public class PreferenceTests : Play
 	public void ResetButtonAsksAndYesWritesTheDefaults(string screen)
 	{
 		PlayerPrefs.SetInt("InvertX", 1);
+		PlayerPrefs.SetInt("InvertY", 1);
 		PlayerPrefs.SetFloat("ControlSensitivity", 0.9f);
 		Open(screen);
 		Click("Reset to defaults");
@@ -85,6 +86,9 @@ public class PreferenceTests : Play
 		Assert.Equal(0, PlayerPrefs.GetInt("InvertX"));
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("ControlSensitivity"));
 		Assert.Equal(90, PlayerPrefs.GetInt("SunRotation"));
+		Click("Back");
+		Assert.Equal(0, PlayerPrefs.GetInt("InvertX"));
+		Assert.Equal(0, PlayerPrefs.GetInt("InvertY"));
 	}
 
 	[Fact]
