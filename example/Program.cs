@@ -57,6 +57,10 @@ public static class Program
 				Host.Touch(w.Length > 6 ? int.Parse(w[6]) : 0, new Vector2(F(w[1]), F(w[2])), new Vector2(F(w[3]), F(w[4])), Enum.Parse<TouchPhase>(w[5], true));
 				Step(1);
 				return true;
+			case "tilt":
+				Host.Acceleration = new Vector3(F(w[1]), F(w[2]), F(w[3]));
+				Step(1);
+				return true;
 			case "frames":
 				Step(Math.Max(1, int.Parse(w[1])));
 				return true;
