@@ -44,6 +44,7 @@ private int cyclessinceslowdown;
 			Time.timeScale = 0.015f;
 			Time.fixedDeltaTime = 0.0015f;
 			CheckforCollision = 0;
+			cyclessinceslowdown = 0;
 		}
 	}
 }

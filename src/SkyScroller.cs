@@ -48,9 +48,9 @@ public class SkyScroller : UnityEngine.MonoBehaviour
 		{
 			this.PreviousSkyDome.active = false;
 		}
-		// A step happens only when the counter equals 10 exactly; at scrollSpeed 10 that is every
-		// second frame.
-		if (this.Tileincrementor == 10)
+		// A step happens once the counter reaches 10; at scrollSpeed 10 that is every frame after
+		// the first.
+		if (this.Tileincrementor >= 10)
 		{
 			this.Tileincrementor = 0;
 			this.XPos++;
