@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 /// <summary>
@@ -88,31 +87,19 @@ public class TutorialSensitivityControls : MonoBehaviour
 			DisableTouchInput();
 			// Asin(Sin(x)) is a triangle wave between -π/2 and π/2. It is written straight into
 			// the quaternion's y component, not used as an angle.
-			float num=Mathf.Asin(Mathf.Sin(Time.timeSinceLevelLoad * 300 - 1));
 			Quaternion rotation=CameraCapsule.rotation;
-				
-			float num2;
-			num2=(num);
-			rotation.y=num2;
-			Quaternion quaternion;
-			quaternion=(rotation);
-			CameraCapsule.rotation=quaternion;
+			rotation.y=Mathf.Asin(Mathf.Sin(Time.timeSinceLevelLoad * 300 - 1));
+			CameraCapsule.rotation=rotation;
 			// Title alpha is 1 - sin(t*100) and crosshair alpha is sin(t*100), so one fades in as
 			// the other fades out. Over the 0.01 window t*100 only reaches 1 rad, so the title
 			// falls to about 0.16.
-			float num3=1 - Mathf.Sin(Time.timeSinceLevelLoad * 100);
-			Color color=GUI.color;
-			color.a=num3;
-			Color color2;
-			color2=(color);
-			GUI.color=color2;
+			Color titleColor=GUI.color;
+			titleColor.a=1 - Mathf.Sin(Time.timeSinceLevelLoad * 100);
+			GUI.color=titleColor;
 			GUI.Label(new Rect(0,20,512,256),TitleTexture);
-			float num4=1 - (1 - Mathf.Sin(Time.timeSinceLevelLoad * 100));
-			Color color3=GUI.color;
-			color3.a=num4;
-			Color color4;
-			color4=(color3);
-			GUI.color=color4;
+			Color crosshairColor=GUI.color;
+			crosshairColor.a=1 - (1 - Mathf.Sin(Time.timeSinceLevelLoad * 100));
+			GUI.color=crosshairColor;
 			GUI.Label(new Rect(Screen.width / 2 - 12.5f,Screen.height / 2 - 25,25,50),targetTexture);
 			CannonString=CannonBalls.ToString();
 			GUI.Label(new Rect(20,250,70,70),CannonBallStatus);
@@ -144,10 +131,10 @@ public class TutorialSensitivityControls : MonoBehaviour
 					// 0.02 gives 50, and 0.01 would give 100, so it is capped. A zero distance
 					// gives infinity, which also takes the 90 branch. With no hit within 100
 					// units, the stored FieldOfView stays.
-					float num5=1 / raycastHit.distance;
-					if (num5 <= 90)
+					float fieldOfView=1 / raycastHit.distance;
+					if (fieldOfView <= 90)
 					{
-						Camera.main.fieldOfView=num5;
+						Camera.main.fieldOfView=fieldOfView;
 					}
 					else
 					{
@@ -280,14 +267,14 @@ public class TutorialSensitivityControls : MonoBehaviour
 				{
 					DisableTouchInput();
 					GUI.Label(new Rect(Screen.width / 2 - 160,Screen.height / 2 - 150,240,200),"Please Select the type of camera and set the field of view for the fixed camera. Press next to test you setup");
-					string[] array=new string[2]
+					string[] selStrings=new string[2]
 					{
 						"Automatic",
 						"Fixed"
 					};
 					// Grid index 0 is Automatic and 1 is Fixed, and it is stored as CameraType
 					// directly.
-					selectionGridInt=GUI.SelectionGrid(new Rect(Screen.width / 2 - 150,Screen.height / 2 + 55,100,100),selectionGridInt,array,1);
+					selectionGridInt=GUI.SelectionGrid(new Rect(Screen.width / 2 - 150,Screen.height / 2 + 55,100,100),selectionGridInt,selStrings,1);
 					if (selectionGridInt == 0)
 					{
 						PlayerPrefs.SetInt("CameraType",0);
@@ -397,7 +384,7 @@ public class TutorialSensitivityControls : MonoBehaviour
 			GUI.DrawTexture(new Rect(Screen.width - 63,Screen.height - 20 - Mathf.RoundToInt(SuccessTarget / RedStatusBarIncrementor),20,4),TargetMarkerTexture);
 			// Fail fires once, on the first call where the green height is below FailTarget.
 			// statetransitiontimer allows 0.002 game seconds (0.5 s real) before the reload.
-			if (!(GreenBrickHeightCount.TotalGreenheight >= FailTarget) && !(Gamestatus == "Fail") && !(Gamestatus == "Success"))
+			if (!(GreenBrickHeightCount.TotalGreenheight >= FailTarget) && Gamestatus != "Fail" && Gamestatus != "Success")
 			{
 				statetransitiontimer=Time.time + 0.002f;
 				SecondIncrementor=Time.timeSinceLevelLoad;
@@ -409,9 +396,9 @@ public class TutorialSensitivityControls : MonoBehaviour
 			}
 			// Success needs green at or above FailTarget and red at or below SuccessTarget. The
 			// hand-of-fate values are reset only on the call that first enters Success.
-			if (!(GreenBrickHeightCount.TotalGreenheight < FailTarget) && !(GreenBrickHeightCount.TotalRedheight > SuccessTarget) && !(Gamestatus == "Pause"))
+			if (!(GreenBrickHeightCount.TotalGreenheight < FailTarget) && !(GreenBrickHeightCount.TotalRedheight > SuccessTarget) && Gamestatus != "Pause")
 			{
-				if (!(Gamestatus == "Success"))
+				if (Gamestatus != "Success")
 				{
 					HandOfFateStartTime=Time.time;
 					HandOfFateLowerLimit=0;
@@ -422,7 +409,7 @@ public class TutorialSensitivityControls : MonoBehaviour
 			// NoCannonBallCountDown is 0 when idle, 1 while the hourglass runs and 2 when
 			// finished. The hourglass advances one frame per 0.00006 game seconds, and past frame
 			// 485 (about 0.029 game seconds, 7.3 s real) it finishes.
-			if (CannonBalls == 0 && Gamestatus == string.Empty && !(NoCannonBallCountDown >= 2))
+			if (CannonBalls == 0 && Gamestatus == string.Empty && NoCannonBallCountDown < 2)
 			{
 				if (NoCannonBallCountDown == 0)
 				{
@@ -430,7 +417,7 @@ public class TutorialSensitivityControls : MonoBehaviour
 				}
 				NoCannonBallCountDown=1;
 				HourGlassFrameIndex=(Time.time - HourGlassStartTime) / 0.00006f;
-				GUI.DrawTexture(new Rect(0,Screen.height / 2 - 64,128,128),(Texture)Resources.Load(RuntimeServices.op_Addition("HourGlass/HourGlass",Mathf.CeilToInt(HourGlassFrameIndex)),typeof(Texture)));
+				GUI.DrawTexture(new Rect(0,Screen.height / 2 - 64,128,128),(Texture)Resources.Load("HourGlass/HourGlass" + Mathf.CeilToInt(HourGlassFrameIndex),typeof(Texture)));
 				if (Mathf.CeilToInt(HourGlassFrameIndex) > 485)
 				{
 					NoCannonBallCountDown=2;
@@ -438,7 +425,7 @@ public class TutorialSensitivityControls : MonoBehaviour
 			}
 			// Runs once, because Gamestatus is no longer empty afterwards. The 0.003 game seconds
 			// is 0.75 s real before the reload.
-			if (!(NoCannonBallCountDown != 2) && !(Gamestatus != string.Empty))
+			if (NoCannonBallCountDown == 2 && Gamestatus == string.Empty)
 			{
 				Gamestatus="No Cannon Balls";
 				statetransitiontimer=Time.time + 0.003f;
@@ -447,22 +434,21 @@ public class TutorialSensitivityControls : MonoBehaviour
 				audio.pitch=1;
 				audio.Play();
 			}
-			if (!(FireButtonEnable != "Yes"))
+			if (FireButtonEnable == "Yes")
 			{
 				if (!(CannonReloading >= Time.time))
 				{
 					if (GUI.Button(new Rect(Screen.width / 2 - 60,Screen.height - 70,120,70),"Fire") && CannonBalls > 0)
 					{
-						// 0.017453292 is π/180, converting degrees to radians. The ball spawns
-						// 0.001*cos(pitch) above the cannon when pitch is between 180 and 360, and
-						// below it otherwise.
+						// The ball spawns 0.001*cos(pitch) above the cannon when pitch is between
+						// 180 and 360, and below it otherwise.
 						if (!(transform.eulerAngles.x >= 360) && !(transform.eulerAngles.x <= 180))
 						{
-							Instantiate(CannonBall,new Vector3(transform.position.x,transform.position.y + Mathf.Cos(transform.eulerAngles.x * 0.017453292f) * 0.001f,transform.position.z),transform.rotation);
+							Instantiate(CannonBall,new Vector3(transform.position.x,transform.position.y + Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad) * 0.001f,transform.position.z),transform.rotation);
 						}
 						else
 						{
-							Instantiate(CannonBall,new Vector3(transform.position.x,transform.position.y - Mathf.Cos(transform.eulerAngles.x * 0.017453292f) * 0.001f,transform.position.z),transform.rotation);
+							Instantiate(CannonBall,new Vector3(transform.position.x,transform.position.y - Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad) * 0.001f,transform.position.z),transform.rotation);
 						}
 						// Reload lock of 0.002 game seconds, which is 0.5 s real.
 						CannonReloading=Time.time + 0.002f;
@@ -532,7 +518,7 @@ public class TutorialSensitivityControls : MonoBehaviour
 			// taken, DeterminedStatus keeps the two apart.
 			if (!(HandOfFateLowerLimit <= 60))
 			{
-				if (!(DeterminedStatus != "Success") || !(GreenBrickHeightCount.TotalGreenheight < FailTarget) && !(GreenBrickHeightCount.TotalRedheight > SuccessTarget) && !(Gamestatus == "Pause") && Mathf.CeilToInt(HandOfFatePosition) != 1 && !(DeterminedStatus == "Fail"))
+				if (DeterminedStatus == "Success" || !(GreenBrickHeightCount.TotalGreenheight < FailTarget) && !(GreenBrickHeightCount.TotalRedheight > SuccessTarget) && Gamestatus != "Pause" && Mathf.CeilToInt(HandOfFatePosition) != 1 && DeterminedStatus != "Fail")
 				{
 					FireButtonEnable="No";
 					// The success sound plays while the position is between 45 and 55.
@@ -558,39 +544,27 @@ public class TutorialSensitivityControls : MonoBehaviour
 					}
 					// Icon alpha is (60 - position)/60: position 30 gives 0.5 and position 1 gives
 					// about 0.98.
-					float num2=(60 - HandOfFatePosition) / 60;
-					Color color=GUI.color;
-					color.a=num2;
-					Color color2;
-					color2=(color);
-					GUI.color=color2;
+					Color iconColor=GUI.color;
+					iconColor.a=(60 - HandOfFatePosition) / 60;
+					GUI.color=iconColor;
 					GUI.DrawTexture(new Rect(Screen.width / 2 - 139,5,278,55),SuccessIcon);
 					// Alpha goes back to 1 so later GUI draws are not faded.
-					int num3=1;
-					Color color3=GUI.color;
-					color3.a=num3;
-					Color color4;
-					color4=(color3);
-					GUI.color=color4;
+					Color opaqueColor=GUI.color;
+					opaqueColor.a=1;
+					GUI.color=opaqueColor;
 					HandOfFatePosition -= Time.deltaTime * 10000;
 				}
-				if (!(DeterminedStatus != "Fail") || (!(GreenBrickHeightCount.TotalGreenheight >= FailTarget) || !(GreenBrickHeightCount.TotalRedheight <= SuccessTarget)) && !(Gamestatus == "Pause") && !(Mathf.CeilToInt(HandOfFatePosition) > 120) && !(DeterminedStatus == "Success"))
+				if (DeterminedStatus == "Fail" || (!(GreenBrickHeightCount.TotalGreenheight >= FailTarget) || !(GreenBrickHeightCount.TotalRedheight <= SuccessTarget)) && Gamestatus != "Pause" && Mathf.CeilToInt(HandOfFatePosition) <= 120 && DeterminedStatus != "Success")
 				{
 					DeterminedStatus="Fail";
 					// Icon alpha is (position - 60)/60: position 90 gives 0.5 and 120 gives 1.
-					float num4=(HandOfFatePosition - 60) / 60;
-					Color color5=GUI.color;
-					color5.a=num4;
-					Color color6;
-					color6=(color5);
-					GUI.color=color6;
+					Color iconColor=GUI.color;
+					iconColor.a=(HandOfFatePosition - 60) / 60;
+					GUI.color=iconColor;
 					GUI.DrawTexture(new Rect(Screen.width / 2 - 139,5,278,55),FailIcon);
-					int num5=1;
-					Color color7=GUI.color;
-					color7.a=num5;
-					Color color8;
-					color8=(color7);
-					GUI.color=color8;
+					Color opaqueColor=GUI.color;
+					opaqueColor.a=1;
+					GUI.color=opaqueColor;
 					HandOfFatePosition += Time.deltaTime * 5000;
 					if (!(HandOfFatePosition <= 60) && !(HandOfFatePosition >= 70))
 					{
@@ -610,25 +584,19 @@ public class TutorialSensitivityControls : MonoBehaviour
 			}
 			HandOfFatePreviousFrameIndex=HandOfFateFrameIndex;
 			// The position is rounded up to pick the frame, "HandOfFate/HandOfFate" plus 1..120.
-			GUI.DrawTexture(new Rect(Screen.width / 2 - 100,Screen.height / 2 - 100,200,200),(Texture)Resources.Load(RuntimeServices.op_Addition("HandOfFate/HandOfFate",Mathf.CeilToInt(HandOfFatePosition)),typeof(Texture)));
+			GUI.DrawTexture(new Rect(Screen.width / 2 - 100,Screen.height / 2 - 100,200,200),(Texture)Resources.Load("HandOfFate/HandOfFate" + Mathf.CeilToInt(HandOfFatePosition),typeof(Texture)));
 		}
 		if (Gamestatus == "Fail")
 		{
 			// Alpha grows by 600 per game second. Because the timer was set 0.002 ahead, it starts
 			// at 0.6 and reaches 1 after about 0.0007 game seconds.
-			float num6=(Time.time + 0.003f - statetransitiontimer) * 600;
-			Color color9=GUI.color;
-			color9.a=num6;
-			Color color10;
-			color10=(color9);
-			GUI.color=color10;
+			Color iconColor=GUI.color;
+			iconColor.a=(Time.time + 0.003f - statetransitiontimer) * 600;
+			GUI.color=iconColor;
 			GUI.DrawTexture(new Rect(Screen.width / 2 - 139,5,320,240),GreenBlockTooLowIcon);
-			int num7=1;
-			Color color11=GUI.color;
-			color11.a=num7;
-			Color color12;
-			color12=(color11);
-			GUI.color=color12;
+			Color opaqueColor=GUI.color;
+			opaqueColor.a=1;
+			GUI.color=opaqueColor;
 			// Reloads the level once the 0.002 game seconds have passed.
 			if (statetransitiontimer < Time.time)
 			{
@@ -642,19 +610,13 @@ public class TutorialSensitivityControls : MonoBehaviour
 		{
 			// The timer here was set 0.003 ahead, so alpha starts at 0 and reaches 1 after 1/600
 			// game seconds, about 0.4 s real.
-			float num8=(Time.time + 0.003f - statetransitiontimer) * 600;
-			Color color13=GUI.color;
-			color13.a=num8;
-			Color color14;
-			color14=(color13);
-			GUI.color=color14;
+			Color iconColor=GUI.color;
+			iconColor.a=(Time.time + 0.003f - statetransitiontimer) * 600;
+			GUI.color=iconColor;
 			GUI.DrawTexture(new Rect(Screen.width / 2 - 139,5,320,240),OutofCannonBallsIcon);
-			int num9=1;
-			Color color15=GUI.color;
-			color15.a=num9;
-			Color color16;
-			color16=(color15);
-			GUI.color=color16;
+			Color opaqueColor=GUI.color;
+			opaqueColor.a=1;
+			GUI.color=opaqueColor;
 			if (statetransitiontimer < Time.time)
 			{
 				Time.timeScale=0.004f;
