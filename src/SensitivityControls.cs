@@ -103,7 +103,6 @@ public class SensitivityControls : MonoBehaviour
 			MessagePosition += 1;
 			MessageTimer = Time.timeSinceLevelLoad + 0.03f;
 		}
-		return;
 	}
 
 	public virtual void PreviousTutorialMessage()
@@ -113,7 +112,6 @@ public class SensitivityControls : MonoBehaviour
 			MessagePosition -= 1;
 			MessageTimer = Time.timeSinceLevelLoad + 0.03f;
 		}
-		return;
 	}
 
 	public virtual void OnGUI()
@@ -143,31 +141,28 @@ public class SensitivityControls : MonoBehaviour
 				DisableTouchInput();
 				// Asin(Sin(x)) is a triangle wave between -π/2 and π/2. It is written straight
 				// into the rotation's y component to swing the camera back and forth.
-				var Yrot = Mathf.Asin(Mathf.Sin(Time.timeSinceLevelLoad * 300 - 1));
-				var QuaternionTransformer = CameraCapsule.rotation;
-				QuaternionTransformer.y = Yrot;
-				CameraCapsule.rotation = QuaternionTransformer;
+				var rotation = CameraCapsule.rotation;
+				rotation.y = Mathf.Asin(Mathf.Sin(Time.timeSinceLevelLoad * 300 - 1));
+				CameraCapsule.rotation = rotation;
 				// Over the 0.01 window the sine argument runs from 0 to 1 radian. The title fades
 				// from alpha 1 to about 0.16 while the crosshair below rises from 0 to about 0.84.
-				var title1alpha = 1 - Mathf.Sin(Time.timeSinceLevelLoad * 100);
-				var colour = GUI.color;
-				colour.a = title1alpha;
-				GUI.color = colour;
+				var titleColour = GUI.color;
+				titleColour.a = 1 - Mathf.Sin(Time.timeSinceLevelLoad * 100);
+				GUI.color = titleColour;
 				GUI.Label(new Rect(0, 20, 512, 256), TitleTexture);
-				var title2alpha = 1 - (1 - Mathf.Sin(Time.timeSinceLevelLoad * 100));
-				var colour1 = GUI.color;
-				colour1.a = title2alpha;
-				GUI.color = colour1;
-				GUI.Label(new Rect(Screen.width / 2 - 12.5f, (long) (Screen.height / 2 - 25), 25, 50), targetTexture);
+				var crosshairColour = GUI.color;
+				crosshairColour.a = 1 - (1 - Mathf.Sin(Time.timeSinceLevelLoad * 100));
+				GUI.color = crosshairColour;
+				GUI.Label(new Rect(Screen.width / 2 - 12.5f, Screen.height / 2 - 25, 25, 50), targetTexture);
 				CannonString = CannonBalls.ToString();
 				GUI.Label(new Rect(20, 250, 70, 70), CannonBallStatus);
 				GUI.Label(new Rect(48, 275, 60, 60), CannonString);
 				// Bar height is the tower height divided by the incrementor, rounded to pixels. A
 				// height of 300 with an incrementor of 3 gives a bar 100 px tall, with its top at
 				// Screen.height - 120, so it grows upward from 20 px above the bottom edge.
-				GUI.DrawTexture(new Rect(Screen.width - 30, Screen.height - 20 - Mathf.RoundToInt(GreenBrickHeightCount.TotalGreenheight / GreenStatusBarIncrementor), 16, (long) Mathf.RoundToInt(GreenBrickHeightCount.TotalGreenheight / GreenStatusBarIncrementor)), GreenBarTexture);
+				GUI.DrawTexture(new Rect(Screen.width - 30, Screen.height - 20 - Mathf.RoundToInt(GreenBrickHeightCount.TotalGreenheight / GreenStatusBarIncrementor), 16, Mathf.RoundToInt(GreenBrickHeightCount.TotalGreenheight / GreenStatusBarIncrementor)), GreenBarTexture);
 				GUI.DrawTexture(new Rect(Screen.width - 32, Screen.height - 20 - Mathf.RoundToInt(FailTarget / GreenStatusBarIncrementor), 20, 4), TargetMarkerTexture);
-				GUI.DrawTexture(new Rect(Screen.width - 60, Screen.height - 20 - Mathf.RoundToInt(GreenBrickHeightCount.TotalRedheight / RedStatusBarIncrementor), 16, (long) Mathf.RoundToInt(GreenBrickHeightCount.TotalRedheight / RedStatusBarIncrementor)), RedBarTexture);
+				GUI.DrawTexture(new Rect(Screen.width - 60, Screen.height - 20 - Mathf.RoundToInt(GreenBrickHeightCount.TotalRedheight / RedStatusBarIncrementor), 16, Mathf.RoundToInt(GreenBrickHeightCount.TotalRedheight / RedStatusBarIncrementor)), RedBarTexture);
 				GUI.DrawTexture(new Rect(Screen.width - 63, Screen.height - 20 - Mathf.RoundToInt(SuccessTarget / RedStatusBarIncrementor), 20, 4), TargetMarkerTexture);
 				if (GUI.Button(new Rect(Screen.width / 2 - 60, Screen.height - 70, 120, 70), "Fire"))
 				{
@@ -428,13 +423,13 @@ public class SensitivityControls : MonoBehaviour
 				GUI.Label(new Rect(2, 60, 150, 180), "Well done  press the Continue button to proceed to the next tutorial");
 			}
 			GUI.skin = ToppleTowerGUISKIN;
-			GUI.Label(new Rect(Screen.width / 2 - 12.5f, (long) (Screen.height / 2 - 25), 25, 50), targetTexture);
+			GUI.Label(new Rect(Screen.width / 2 - 12.5f, Screen.height / 2 - 25, 25, 50), targetTexture);
 			CannonString = CannonBalls.ToString();
 			GUI.Label(new Rect(20, 250, 70, 70), CannonBallStatus);
 			GUI.Label(new Rect(48, 275, 60, 60), CannonString);
-			GUI.DrawTexture(new Rect(Screen.width - 30, Screen.height - 20 - Mathf.RoundToInt(GreenBrickHeightCount.TotalGreenheight / GreenStatusBarIncrementor), 16, (long) Mathf.RoundToInt(GreenBrickHeightCount.TotalGreenheight / GreenStatusBarIncrementor)), GreenBarTexture);
+			GUI.DrawTexture(new Rect(Screen.width - 30, Screen.height - 20 - Mathf.RoundToInt(GreenBrickHeightCount.TotalGreenheight / GreenStatusBarIncrementor), 16, Mathf.RoundToInt(GreenBrickHeightCount.TotalGreenheight / GreenStatusBarIncrementor)), GreenBarTexture);
 			GUI.DrawTexture(new Rect(Screen.width - 32, Screen.height - 20 - Mathf.RoundToInt(FailTarget / GreenStatusBarIncrementor), 20, 4), TargetMarkerTexture);
-			GUI.DrawTexture(new Rect(Screen.width - 60, Screen.height - 20 - Mathf.RoundToInt(GreenBrickHeightCount.TotalRedheight / RedStatusBarIncrementor), 16, (long) Mathf.RoundToInt(GreenBrickHeightCount.TotalRedheight / RedStatusBarIncrementor)), RedBarTexture);
+			GUI.DrawTexture(new Rect(Screen.width - 60, Screen.height - 20 - Mathf.RoundToInt(GreenBrickHeightCount.TotalRedheight / RedStatusBarIncrementor), 16, Mathf.RoundToInt(GreenBrickHeightCount.TotalRedheight / RedStatusBarIncrementor)), RedBarTexture);
 			GUI.DrawTexture(new Rect(Screen.width - 63, Screen.height - 20 - Mathf.RoundToInt(SuccessTarget / RedStatusBarIncrementor), 20, 4), TargetMarkerTexture);
 			// Fail is set when the green height has dropped below FailTarget and no outcome exists
 			// yet. The 0.002 delay lasts about half a real second at the 0.004 time scale before
@@ -579,7 +574,7 @@ public class SensitivityControls : MonoBehaviour
 				// Because && binds tighter than ||, a DeterminedStatus of "Success" on its own
 				// keeps this branch running, so the result stays locked once decided even if the
 				// tower heights change later.
-				if (DeterminedStatus == "Success" || GreenBrickHeightCount.TotalGreenheight >= FailTarget && GreenBrickHeightCount.TotalRedheight <= SuccessTarget && Gamestatus != "Pause" && !(Mathf.CeilToInt(HandOfFatePosition) == 1) && DeterminedStatus != "Fail")
+				if (DeterminedStatus == "Success" || GreenBrickHeightCount.TotalGreenheight >= FailTarget && GreenBrickHeightCount.TotalRedheight <= SuccessTarget && Gamestatus != "Pause" && Mathf.CeilToInt(HandOfFatePosition) != 1 && DeterminedStatus != "Fail")
 				{
 					FireButtonEnable = "No";
 					// The success sound replays on every frame in which the position is between 45
@@ -607,15 +602,13 @@ public class SensitivityControls : MonoBehaviour
 					}
 					// The icon's alpha grows as the hand drops: position 30 gives (60 - 30) / 60 =
 					// 0.5.
-					var SuccessIconFader = (60 - HandOfFatePosition) / 60;
-					var colour2 = GUI.color;
-					colour2.a = SuccessIconFader;
-					GUI.color = colour2;
+					var iconColour = GUI.color;
+					iconColour.a = (60 - HandOfFatePosition) / 60;
+					GUI.color = iconColour;
 					GUI.DrawTexture(new Rect(Screen.width / 2 - 139, 5, 278, 55), SuccessIcon);
-					var OpaqueWhenSucceeded = 1;
-					var colour3 = GUI.color;
-					colour3.a = OpaqueWhenSucceeded;
-					GUI.color = colour3;
+					var opaqueColour = GUI.color;
+					opaqueColour.a = 1;
+					GUI.color = opaqueColour;
 					HandOfFatePosition -= Time.deltaTime * 10000;
 				}
 				// The same precedence applies here: once DeterminedStatus is "Fail" the fail
@@ -626,15 +619,13 @@ public class SensitivityControls : MonoBehaviour
 					DeterminedStatus = "Fail";
 					// The fail icon's alpha rises with the position: 90 gives (90 - 60) / 60 =
 					// 0.5. Past 119 the level reloads.
-					var FailFadeIn = (HandOfFatePosition - 60) / 60;
-					var colour4 = GUI.color;
-					colour4.a = FailFadeIn;
-					GUI.color = colour4;
+					var iconColour = GUI.color;
+					iconColour.a = (HandOfFatePosition - 60) / 60;
+					GUI.color = iconColour;
 					GUI.DrawTexture(new Rect(Screen.width / 2 - 139, 5, 278, 55), FailIcon);
-					var FailIconStaysFullyVisible = 1;
-					var colour5 = GUI.color;
-					colour5.a = FailIconStaysFullyVisible;
-					GUI.color = colour5;
+					var opaqueColour = GUI.color;
+					opaqueColour.a = 1;
+					GUI.color = opaqueColour;
 					HandOfFatePosition += Time.deltaTime * 5000;
 					if (!(HandOfFatePosition <= 60 || HandOfFatePosition >= 70))
 					{
@@ -658,17 +649,15 @@ public class SensitivityControls : MonoBehaviour
 		}
 		if (Gamestatus == "Fail")
 		{
-			// On the first frame the fader is (0.003 - 0.002) * 600 = 0.6 alpha, and it rises from
+			// On the first frame the alpha is (0.003 - 0.002) * 600 = 0.6, and it rises from
 			// there.
-			var GreenBlockTooLowFader = (Time.time + 0.003f - statetransitiontimer) * 600;
-			var colour6 = GUI.color;
-			colour6.a = GreenBlockTooLowFader;
-			GUI.color = colour6;
+			var iconColour = GUI.color;
+			iconColour.a = (Time.time + 0.003f - statetransitiontimer) * 600;
+			GUI.color = iconColour;
 			GUI.DrawTexture(new Rect(Screen.width / 2 - 139, 5, 320, 240), GreenBlockTooLowIcon);
-			var FailIconStaysOpaque = 1;
-			var colour7 = GUI.color;
-			colour7.a = FailIconStaysOpaque;
-			GUI.color = colour7;
+			var opaqueColour = GUI.color;
+			opaqueColour.a = 1;
+			GUI.color = opaqueColour;
 			if (!(statetransitiontimer >= Time.time))
 			{
 				Time.timeScale = 0.004f;
@@ -681,15 +670,13 @@ public class SensitivityControls : MonoBehaviour
 		{
 			// Here the timer is Time.time + 0.003, so the fader starts at 0 and reaches 1 after
 			// about 0.0017 scaled seconds.
-			var NoCannonBallFader = (Time.time + 0.003f - statetransitiontimer) * 600;
-			var colour8 = GUI.color;
-			colour8.a = NoCannonBallFader;
-			GUI.color = colour8;
+			var iconColour = GUI.color;
+			iconColour.a = (Time.time + 0.003f - statetransitiontimer) * 600;
+			GUI.color = iconColour;
 			GUI.DrawTexture(new Rect(Screen.width / 2 - 139, 5, 320, 240), OutofCannonBallsIcon);
-			var NoCannonBallsIconStaysOpaque = 1;
-			var colour9 = GUI.color;
-			colour9.a = NoCannonBallsIconStaysOpaque;
-			GUI.color = colour9;
+			var opaqueColour = GUI.color;
+			opaqueColour.a = 1;
+			GUI.color = opaqueColour;
 			if (!(statetransitiontimer >= Time.time))
 			{
 				Time.timeScale = 0.004f;
