@@ -6,8 +6,6 @@ using Boo.Lang.Runtime;
 [System.Serializable]
 public class GameControls : MonoBehaviour 
 {
-	public GameControls() {}
-
 	public int HideGui;
 	public int TutorialNumber;
 	public int SleepPhysicsStart;
@@ -118,24 +116,21 @@ public class GameControls : MonoBehaviour
 		light.intensity = 0.4f;
 
 		MainCamera = GameObject.Find("Main Camera");
-		float temporaryvariablefloat = 29.7f;
-		Vector3 temporaryvariablevector = MainCamera.transform.localPosition;
-		temporaryvariablevector.y = temporaryvariablefloat;
-		MainCamera.transform.localPosition = temporaryvariablevector;
+		Vector3 CameraPosition = MainCamera.transform.localPosition;
+		CameraPosition.y = 29.7f;
+		MainCamera.transform.localPosition = CameraPosition;
 
-		GameObject temporaryvariableGO;
-		temporaryvariableGO = GameObject.Find("Capsule/Main Camera/CannonColiderBotton");
-		int TemporaryVariableInt = -6;
-		Vector3 TemporaryVariablePos = temporaryvariableGO.transform.localPosition;
-		TemporaryVariablePos.y = TemporaryVariableInt;
-		temporaryvariableGO.transform.localPosition = TemporaryVariablePos;
+		GameObject CannonColliderBottom;
+		CannonColliderBottom = GameObject.Find("Capsule/Main Camera/CannonColiderBotton");
+		Vector3 ColliderPosition = CannonColliderBottom.transform.localPosition;
+		ColliderPosition.y = -6;
+		CannonColliderBottom.transform.localPosition = ColliderPosition;
 
-		TemporaryVariableInt = 7;
-		Vector3 TemporaryVariableScale = temporaryvariableGO.transform.localScale;
-		TemporaryVariableScale.y = TemporaryVariableInt;
-		temporaryvariableGO.transform.localScale = TemporaryVariableScale;
+		Vector3 ColliderScale = CannonColliderBottom.transform.localScale;
+		ColliderScale.y = 7;
+		CannonColliderBottom.transform.localScale = ColliderScale;
 
-		temporaryvariableGO.layer = 11;
+		CannonColliderBottom.layer = 11;
 
 		// This sleep pass runs before the quality settings below, so it sees bodies as the scene
 		// loaded them.
@@ -181,22 +176,21 @@ public class GameControls : MonoBehaviour
 
 		// At load Time.timeSinceLevelLoad is near zero, so this sets a near-zero y on the rotation
 		// quaternion. The spin in OnGUI then takes over.
-		float TemporaryVariable = Mathf.SmoothStep(0, 1.2f, Time.timeSinceLevelLoad * 100);
-    	Quaternion tempvar = CameraCapsule.rotation;
-    	tempvar.y = TemporaryVariable;
-    	CameraCapsule.rotation = tempvar;
+		Quaternion CapsuleRotation = CameraCapsule.rotation;
+		CapsuleRotation.y = Mathf.SmoothStep(0, 1.2f, Time.timeSinceLevelLoad * 100);
+		CameraCapsule.rotation = CapsuleRotation;
    
 		HandOfFate = GameObject.Find("HandOfFateSprite");
 		TextureSwapAnimator = (TextureSwapAnimator) HandOfFate.GetComponent("TextureSwapAnimator");
 		GameObject SmokeHolder;
 		SmokeHolder = GameObject.Find("Toppleto");
 		SmokeHolder.layer = 4;
-		GameObject SS;
-		SS = TextureSwapAnimator.ReturnCannonSmoke();
+		GameObject SmokeCannon;
+		SmokeCannon = TextureSwapAnimator.ReturnCannonSmoke();
 		// The smoke copy is placed 0.01 units along -x from the cannon and parented to it, so it
 		// follows the cannon's aim.
-		SS = (GameObject) Instantiate(SS, new Vector3(transform.position.x - 0.01f, transform.position.y, transform.position.z), transform.rotation);
-		SS.transform.parent = transform;
+		SmokeCannon = (GameObject) Instantiate(SmokeCannon, new Vector3(transform.position.x - 0.01f, transform.position.y, transform.position.z), transform.rotation);
+		SmokeCannon.transform.parent = transform;
 		ToppleTowersGUIStyle = TextureSwapAnimator.ReturnGUILowRes();
 		ToppleTowersGUIStyleHighRes = TextureSwapAnimator.ReturnGUIHighRes();
 		CameraTexture = TextureSwapAnimator.SetRenderTexture();
@@ -256,9 +250,9 @@ public class GameControls : MonoBehaviour
 			SkyLine = GameObject.Find("SkyPlane"); 
 			SkyLine.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
 			SkyLine.transform.position = new Vector3(0, 0.14f, 0);
-			GameObject temporaryvariablegameobject = null;
-			temporaryvariablegameobject = GameObject.Find("CameraToRender");
-			temporaryvariablegameobject.transform.position = new Vector3(-0.02504064f, 17.25553f , -0.4248156f);
+			GameObject CameraToRender = null;
+			CameraToRender = GameObject.Find("CameraToRender");
+			CameraToRender.transform.position = new Vector3(-0.02504064f, 17.25553f , -0.4248156f);
 
 		// Turning off GUILayout skips the layout pass. OnGUI must therefore use only fixed Rect
 		// calls.
@@ -283,7 +277,6 @@ public class GameControls : MonoBehaviour
 	public virtual void OnCollisionEnter (Collision collision)
 	{
 		iphonelookscript.StartCoroutine(iphonelookscript.LimitSensitivity());
-		return;
 	}
 
 	/// <summary>
@@ -292,19 +285,19 @@ public class GameControls : MonoBehaviour
 	/// </summary>
 	public virtual void SleepPhysics ()
 	{
-		Rigidbody[] allobjects;
-		allobjects = FindObjectsOfType(typeof(Rigidbody)) as Rigidbody[];
+		Rigidbody[] bodies;
+		bodies = FindObjectsOfType(typeof(Rigidbody)) as Rigidbody[];
 		int SleepCount = 0;
-		foreach(Rigidbody allobject in allobjects)
+		foreach(Rigidbody body in bodies)
 		{
-			if (allobject.velocity.sqrMagnitude < 10)
+			if (body.velocity.sqrMagnitude < 10)
 			{
-				if (allobject.angularVelocity.magnitude < 10)
+				if (body.angularVelocity.magnitude < 10)
 				{
-					allobject.Sleep();
+					body.Sleep();
 				}
 			}
-			if (allobject.IsSleeping())
+			if (body.IsSleeping())
 			{
 				SleepCount++;
 			}
@@ -318,11 +311,11 @@ public class GameControls : MonoBehaviour
 		/// </summary>
 		public virtual void FreezePhysics ()
 	{
-		Rigidbody[] allobjects;
-		allobjects = FindObjectsOfType(typeof(Rigidbody)) as Rigidbody[];
-		foreach(Rigidbody allobject in allobjects)
+		Rigidbody[] bodies;
+		bodies = FindObjectsOfType(typeof(Rigidbody)) as Rigidbody[];
+		foreach(Rigidbody body in bodies)
 		{
-			allobject.isKinematic = true;
+			body.isKinematic = true;
 		}
 	}
 
@@ -410,20 +403,16 @@ public class GameControls : MonoBehaviour
 			// The camera does one full turn while timeSinceLevelLoad*100 goes from 0 to 1, which
 			// is the whole 0.01 intro window.
 			CameraCapsule.eulerAngles = new Vector3(0, Mathf.SmoothStep(0, 360, Time.timeSinceLevelLoad * 100), 0);
-			float AlphaTemp;
 			// The title fades out as sin rises. At t = 0.01, sin(1) is about 0.84, so the title
 			// ends at an alpha of about 0.16. The crosshair below uses the opposite value and ends
 			// at about 0.84.
-			AlphaTemp = 1- Mathf.Sin ((Time.timeSinceLevelLoad * 100));
-			Color TempColor = GUI.color;
-			TempColor.a = AlphaTemp;
-			GUI.color = TempColor;
+			Color TitleColor = GUI.color;
+			TitleColor.a = 1- Mathf.Sin ((Time.timeSinceLevelLoad * 100));
+			GUI.color = TitleColor;
 			GUI.Label(new Rect(Screen.width / 10, 20, Screen.width / 1.2f, Screen.height / 1.5f), LevelTitle, GUI.skin.GetStyle("Title"));
-			float AlphaTemp2;
-			AlphaTemp2 = 1 - (1-Mathf.Sin ((Time.timeSinceLevelLoad * 100)));
-			Color TempColor2 = GUI.color;
-			TempColor2.a = AlphaTemp2;
-			GUI.color = TempColor2;
+			Color CrosshairColor = GUI.color;
+			CrosshairColor.a = 1 - (1-Mathf.Sin ((Time.timeSinceLevelLoad * 100)));
+			GUI.color = CrosshairColor;
 			GUI.Label(new Rect(Screen.width/2 - Screen.width/40, Screen.height/2 - Screen.width/40 , Screen.width/20 , Screen.width/20), targetTexture , GUI.skin.GetStyle("Title"));
 			CannonString = CannonBalls.ToString();
 			GUI.Label(new Rect(20, Screen.height / 1.3f, Screen.width / 6, Screen.height / 6), CannonBallStatus, GUI.skin.GetStyle("Standard"));
@@ -742,7 +731,6 @@ public class GameControls : MonoBehaviour
 			// jumps when the intro ends.
 			GUI.Label(new Rect(Screen.width/2 - Screen.width/40, Screen.height/2 - Screen.width/40 , Screen.width/20 , Screen.width/20), targetTexture , GUI.skin.GetStyle("Title"));
 			CannonString = CannonBalls.ToString();
-			CannonString = CannonBalls.ToString();
 			GUI.Label(new Rect(20, Screen.height / 1.3f, Screen.width / 6, Screen.height / 6), CannonBallStatus, GUI.skin.GetStyle("Standard"));
 			GUI.Label(new Rect(20, Screen.height / 1.3f, Screen.width / 6, Screen.height / 6), CannonString , GUI.skin.GetStyle("Standard"));
 			GUI.DrawTexture(new Rect(Screen.width - (Screen.width/16), Screen.height  -20  - ((GreenBrickHeightCount.TotalGreenheight / GreenStatusBarIncrementor) * 
@@ -831,22 +819,21 @@ public class GameControls : MonoBehaviour
 					if (GUI.Button (new Rect (Screen.width/2 - Screen.width/6, Screen.height - Screen.height/4, Screen.width/3 , Screen.height/4), "Fire") && CannonBalls > 0)
 						{
 						
-						// The offset is cos(pitch) times 0.001 (0.01745329222 converts degrees to
-						// radians). An x angle between 180 and 360 is an upward tilt, so the ball
-						// is offset upward; otherwise it is offset downward.
+						// The offset is cos(pitch) times 0.001. An x angle between 180 and 360 is an
+						// upward tilt, so the ball is offset upward; otherwise it is offset downward.
 						if (transform.eulerAngles.x < 360 && transform.eulerAngles.x > 180)
 						{
 							// A very small fixed step keeps the fast ball from passing through
 							// blocks. It is not reset in this class after the shot.
 							Time.fixedDeltaTime = 0.0001f;
 							Camera.main.fieldOfView = 90;
-							Instantiate(CannonBall, new Vector3(transform.position.x, transform.position.y + Mathf.Cos(transform.eulerAngles.x * 0.01745329222f) * 0.001f, transform.position.z), transform.rotation);	
+							Instantiate(CannonBall, new Vector3(transform.position.x, transform.position.y + Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad) * 0.001f, transform.position.z), transform.rotation);	
 						}
 						else
 						{
 							Time.fixedDeltaTime = 0.0001f;
 							Camera.main.fieldOfView = 90;
-							Instantiate(CannonBall, new Vector3(transform.position.x, transform.position.y - Mathf.Cos(transform.eulerAngles.x * 0.01745329222f) * 0.001f, transform.position.z), transform.rotation);	
+							Instantiate(CannonBall, new Vector3(transform.position.x, transform.position.y - Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad) * 0.001f, transform.position.z), transform.rotation);	
 						}
 
 
@@ -1039,20 +1026,16 @@ public class GameControls : MonoBehaviour
 						}
 					}
 
-					float AlphaTemp;
 					// The success icon fades in as the hand drops from 60 to 0. Example: position
 					// 30 gives alpha 0.5.
-					AlphaTemp = (60 - HandOfFatePosition) / 60;
-					Color TempColor = GUI.color;
-					TempColor.a = AlphaTemp;
-					GUI.color = TempColor;
+					Color IconColor = GUI.color;
+					IconColor.a = (60 - HandOfFatePosition) / 60;
+					GUI.color = IconColor;
 					GUI.DrawTexture(new Rect(Screen.width/4, 5, Screen.width/2, Screen.height/3.3f), SuccessIcon);
 					
-					float AlphaTemp2;
-					AlphaTemp2 = 1;
-					Color TempColor2 = GUI.color;
-					TempColor2.a = AlphaTemp2;
-					GUI.color = TempColor2;
+					Color OpaqueColor = GUI.color;
+					OpaqueColor.a = 1;
+					GUI.color = OpaqueColor;
 					
 					// Lowers the hand by 10000 × deltaTime each frame. It then stops at 1 (above)
 					// or at 0 (the clamp below).
@@ -1063,20 +1046,16 @@ public class GameControls : MonoBehaviour
 				{
 					DeterminedStatus = "Fail";
 
-					float AlphaTemp;
 					// The fail icon fades in as the hand rises from 60 to 120. Example: position
 					// 90 gives alpha 0.5.
-					AlphaTemp = (HandOfFatePosition - 60) / 60;
-					Color TempColor = GUI.color;
-					TempColor.a = AlphaTemp;
-					GUI.color = TempColor;
+					Color IconColor = GUI.color;
+					IconColor.a = (HandOfFatePosition - 60) / 60;
+					GUI.color = IconColor;
 					GUI.DrawTexture(new Rect(Screen.width/4, 5, Screen.width/2, Screen.height/3.3f), FailIcon);
 					
-					float AlphaTemp2;
-					AlphaTemp2 = 1;
-					Color TempColor2 = GUI.color;
-					TempColor2.a = AlphaTemp2;
-					GUI.color = TempColor2;
+					Color OpaqueColor = GUI.color;
+					OpaqueColor.a = 1;
+					GUI.color = OpaqueColor;
 					
 					HandOfFatePosition = HandOfFatePosition + Time.deltaTime * 5000;
 					// The fail sound plays as the hand passes 60 to 70. Past 119 the level
@@ -1111,20 +1090,16 @@ public class GameControls : MonoBehaviour
 
 		if (Gamestatus == "Fail")
 		{
-			float AlphaTemp;
 			// The alpha rises 600 per scaled second. For "Fail" the timer is set 0.002 ahead, so
 			// the icon starts at an alpha of 0.6. The level reloads once the timer passes.
-			AlphaTemp = ((Time.time + 0.003f) - statetransitiontimer) * 600;
-			Color TempColor = GUI.color;
-			TempColor.a = AlphaTemp;
-			GUI.color = TempColor;
+			Color IconColor = GUI.color;
+			IconColor.a = ((Time.time + 0.003f) - statetransitiontimer) * 600;
+			GUI.color = IconColor;
 			GUI.DrawTexture(new Rect(Screen.width/2 - 139, 5, 320, 240), GreenBlockTooLowIcon);
 			
-			float AlphaTemp2;
-			AlphaTemp2 = 1;
-			Color TempColor2 = GUI.color;
-			TempColor2.a = AlphaTemp2;
-			GUI.color = TempColor2;
+			Color OpaqueColor = GUI.color;
+			OpaqueColor.a = 1;
+			GUI.color = OpaqueColor;
 
 		if (statetransitiontimer < Time.time)
 		{
@@ -1137,20 +1112,16 @@ public class GameControls : MonoBehaviour
 
 		if (Gamestatus == "No Cannon Balls")
 		{
-			float AlphaTemp;
 			// Here the timer is set 0.003 ahead, so the icon starts fully transparent and becomes
 			// opaque after about 0.0017 scaled seconds.
-			AlphaTemp = ((Time.time + 0.003f) - statetransitiontimer) * 600;
-			Color TempColor = GUI.color;
-			TempColor.a = AlphaTemp;
-			GUI.color = TempColor;
+			Color IconColor = GUI.color;
+			IconColor.a = ((Time.time + 0.003f) - statetransitiontimer) * 600;
+			GUI.color = IconColor;
 			GUI.DrawTexture(new Rect(Screen.width/4.6f, 5 , 278 * Screen.width/480, Screen.height * 240/320), OutofCannonBallsIcon);
 			
-			float AlphaTemp2;
-			AlphaTemp2 = 1;
-			Color TempColor2 = GUI.color;
-			TempColor2.a = AlphaTemp2;
-			GUI.color = TempColor2;
+			Color OpaqueColor = GUI.color;
+			OpaqueColor.a = 1;
+			GUI.color = OpaqueColor;
 
 			if (statetransitiontimer < Time.time)
 			{
