@@ -29,8 +29,8 @@ public class lookAt : MonoBehaviour
     {
         // Heights at or below one are clamped to one, so the object never looks lower than y=1 on
         // the vertical axis.
-        if (target.position.y <= 1f) this.transform.LookAt(new Vector3(0, (float)1, (float)0));
-        else this.transform.LookAt(new Vector3(0, target.position.y, (float)0));
+        if (target.position.y <= 1f) this.transform.LookAt(new Vector3(0, 1, 0));
+        else this.transform.LookAt(new Vector3(0, target.position.y, 0));
 
     }
     public void Main() { }

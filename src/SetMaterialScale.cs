@@ -9,7 +9,7 @@ public class SetMaterialScale : MonoBehaviour
 {
     public void Start()
     {
-        ((Component) this).renderer.material.SetTextureScale("_MainTex", new Vector2(((Component) this).transform.localScale.x, ((Component) this).transform.localScale.y));
+        renderer.material.SetTextureScale("_MainTex", new Vector2(transform.localScale.x, transform.localScale.y));
     }
     public virtual void Main()
     {

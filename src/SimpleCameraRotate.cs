@@ -10,7 +10,7 @@ public class SimpleCameraRotate : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		// 400 degrees per second, about 1.1 turns a second around local Y.
-		this.thiscamera.transform.Rotate(new UnityEngine.Vector3((float)0, (float)-1, (float)0) * UnityEngine.Time.deltaTime * (float)400);
+		this.thiscamera.transform.Rotate(new UnityEngine.Vector3(0, -1, 0) * UnityEngine.Time.deltaTime * 400);
 	}
 
 	public virtual void Main()

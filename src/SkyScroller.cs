@@ -70,15 +70,15 @@ public class SkyScroller : UnityEngine.MonoBehaviour
 			this.NextSkyDome.active = true;
 			this.XPos = 0;
 			this.YPos = 0;
-			((UnityEngine.Component)this).gameObject.active = false;
+			this.gameObject.active = false;
 		}
 		this.xoffset = this.XPos * this.xincrementamount;
 		// Vertical offset is 0.75 - YPos/4: YPos 0 gives 0.75, 3 gives 0, the starting -1 gives
 		// 1.0.
 		this.yoffset = this.YPos * this.yincrementamount;
-		((UnityEngine.Component)this).renderer.material.mainTextureOffset = new UnityEngine.Vector2((float)0, 0.75f - this.yoffset / (float)(this.yincrementamount * this.Yincrement));
-		UnityEngine.Debug.Log(this.xoffset / (float)(this.xincrementamount * this.Xincrement));
-		UnityEngine.Debug.Log(this.yoffset / (float)(this.yincrementamount * this.Yincrement));
+		this.renderer.material.mainTextureOffset = new UnityEngine.Vector2(0, 0.75f - this.yoffset / (this.yincrementamount * this.Yincrement));
+		UnityEngine.Debug.Log(this.xoffset / (this.xincrementamount * this.Xincrement));
+		UnityEngine.Debug.Log(this.yoffset / (this.yincrementamount * this.Yincrement));
 		this.Tileincrementor += this.scrollSpeed;
 	}
 

@@ -9,10 +9,10 @@ public class SmokeCannonParticleAnimator : MonoBehaviour
     /// </summary>
     public void FixedUpdate()
     {
-        var particles = ((Component) this).particleEmitter.particles;
+        var particles = particleEmitter.particles;
         for (int i = 0; i < particles.Length; i++)
             particles[i].size = particles[i].size + 100 * (0.3f * Time.fixedDeltaTime);
-        ((Component) this).particleEmitter.particles = particles;
+        particleEmitter.particles = particles;
     }
     public virtual void Main()
     {

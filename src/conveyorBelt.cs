@@ -25,8 +25,8 @@ public class conveyorBelt : UnityEngine.MonoBehaviour
 	{
 		// Offset grows with time since start; at 0.1 the texture slides one full repeat every 10
 		// seconds.
-		float offset = UnityEngine.Time.time * (float)this.scrollSpeed;
-		this.mat.SetTextureOffset("_MainTex", new UnityEngine.Vector2((float)0, offset));
+		float offset = UnityEngine.Time.time * this.scrollSpeed;
+		this.mat.SetTextureOffset("_MainTex", new UnityEngine.Vector2(0, offset));
 	}
 
 	public virtual void Main()

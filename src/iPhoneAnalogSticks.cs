@@ -41,7 +41,7 @@ public class iPhoneAnalogSticks : UnityEngine.MonoBehaviour
 		UnityEngine.iPhoneSettings.verticalOrientation = false;
 		// Left stick zone sits at the bottom-left screen corner in touch coordinates, 60 by 60 by
 		// default.
-		this.leftStickBounds = new UnityEngine.Rect((float)0, (float)0, (float)this.touchZoneWidth, (float)this.touchZoneHeight);
+		this.leftStickBounds = new UnityEngine.Rect(0, 0, this.touchZoneWidth, this.touchZoneHeight);
 		this.leftStickCenter = new UnityEngine.Vector2(this.touchZoneWidth * 0.5f, this.touchZoneHeight * 0.5f);
 	}
 
@@ -81,8 +81,8 @@ public class iPhoneAnalogSticks : UnityEngine.MonoBehaviour
 					// Pixel offset from the zone centre maps to x/z; lengths over 1 are
 					// normalized, e.g. (30,0) gives (1,0,0).
 					UnityEngine.Vector2 delta = touch.position - this.leftStickCenter;
-					UnityEngine.Vector3 direction = new UnityEngine.Vector3(delta.x, (float)0, delta.y);
-					if (!(direction.sqrMagnitude <= (float)1))
+					UnityEngine.Vector3 direction = new UnityEngine.Vector3(delta.x, 0, delta.y);
+					if (!(direction.sqrMagnitude <= 1))
 					{
 						direction.Normalize();
 					}
@@ -93,7 +93,7 @@ public class iPhoneAnalogSticks : UnityEngine.MonoBehaviour
 					// Integer-sized box, a quarter of the width and a fifth of the height, centred
 					// at the bottom; e.g. 480x320 gives x 180-300, y 0-64. Look input is not sent
 					// there.
-					UnityEngine.Rect screenBox = new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - UnityEngine.Screen.width / 8), (float)0, (float)(UnityEngine.Screen.width / 4), (float)(UnityEngine.Screen.height / 5));
+					UnityEngine.Rect screenBox = new UnityEngine.Rect(UnityEngine.Screen.width / 2 - UnityEngine.Screen.width / 8, 0, UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 5);
 					if (!screenBox.Contains(touch.position))
 					{
 						this.look1.SetInput(touch.positionDelta);

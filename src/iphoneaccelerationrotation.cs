@@ -10,7 +10,7 @@ public class iphoneaccelerationrotation : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		((UnityEngine.Component)this).transform.LookAt(new UnityEngine.Vector3(UnityEngine.iPhoneInput.acceleration.y, UnityEngine.iPhoneInput.acceleration.x, UnityEngine.iPhoneInput.acceleration.z));
+		this.transform.LookAt(new UnityEngine.Vector3(UnityEngine.iPhoneInput.acceleration.y, UnityEngine.iPhoneInput.acceleration.x, UnityEngine.iPhoneInput.acceleration.z));
 	}
 
 	public virtual void Main()
