@@ -68,9 +68,9 @@ public class ExtraLevelSelectControls : MonoBehaviour
 		{
 			GUI.skin = this.ToppleTowersGUIStyleHighRes;
 		}
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.BackgroundTexture);
-		GUI.Label(new Rect((float)(Screen.width / 12), 20f, (float)(Screen.width / 1), (float)(Screen.height / 6)), "Area Selection", GUI.skin.GetStyle("Title"));
-		if (GUI.Button(new Rect(2f, 10f, (float)(Screen.width / 6), (float)(Screen.height / 7)), "Back"))
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.BackgroundTexture);
+		GUI.Label(new Rect(Screen.width / 12, 20f, Screen.width / 1, Screen.height / 6), "Area Selection", GUI.skin.GetStyle("Title"));
+		if (GUI.Button(new Rect(2f, 10f, Screen.width / 6, Screen.height / 7), "Back"))
 		{
 			Application.LoadLevel("ToppleTowersGameModeSelection");
 		}
@@ -78,11 +78,11 @@ public class ExtraLevelSelectControls : MonoBehaviour
 		// next OnGUI pass reassigns it.
 		GUI.skin = this.ToppleTowerGUISkin;
 		// Size follows screen height to keep icons square: 800 pixels high gives 200 by 200.
-		if (GUI.Button(new Rect((float)Screen.width / 2.92f, (float)(Screen.height / 5), (float)Screen.height * 0.25f, (float)Screen.height * 0.25f), new GUIContent(this.LevelIcon1)))
+		if (GUI.Button(new Rect(Screen.width / 2.92f, Screen.height / 5, Screen.height * 0.25f, Screen.height * 0.25f), new GUIContent(this.LevelIcon1)))
 		{
 			Application.LoadLevel("ToppleTowersLevelSet11");
 		}
-		if (GUI.Button(new Rect((float)Screen.width / 1.8f, (float)(Screen.height / 5), (float)Screen.height * 0.25f, (float)Screen.height * 0.25f), new GUIContent(this.LevelIcon2)))
+		if (GUI.Button(new Rect(Screen.width / 1.8f, Screen.height / 5, Screen.height * 0.25f, Screen.height * 0.25f), new GUIContent(this.LevelIcon2)))
 		{
 			Application.LoadLevel("ToppleTowersLevelSet12");
 		}

@@ -17,7 +17,7 @@ public class StartScreenControls : MonoBehaviour
             GUI.skin = this.ToppleTowersGUIStyle;
         if (Screen.width >= 500)
             GUI.skin = this.ToppleTowersGUIStyleHighRes;
-        GUI.DrawTexture(new Rect(0f, 0f, ((float) Screen.width), ((float) Screen.height)), this.BackgroundTexture);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.BackgroundTexture);
         // Defaults are written only when SoundEffectVolume is absent, so a stored volume keeps
         // every other setting as saved.
         if (!PlayerPrefs.HasKey("SoundEffectVolume"))
@@ -31,7 +31,7 @@ public class StartScreenControls : MonoBehaviour
             // SunLightAnimation reads this value as the light's X angle in degrees.
             PlayerPrefs.SetInt("SunRotation", 90);
             PlayerPrefs.SetInt("CameraType", 0);
-            PlayerPrefs.SetFloat("FieldOfView", ((float) 45));
+            PlayerPrefs.SetFloat("FieldOfView", 45);
             PlayerPrefs.SetFloat("ControlSensitivity", 0.2f);
             PlayerPrefs.SetInt("ShaderQuality", 1);
             PlayerPrefs.SetInt("GameSpeedQuality", 2);
@@ -47,23 +47,23 @@ public class StartScreenControls : MonoBehaviour
         // next GUI pass.
         if (PlayerPrefs.GetInt("Startup") == 2)
         {
-            GUI.Label(new Rect(((float) (Screen.width / 12)), ((float) (Screen.height / 5)), ((float) (Screen.width / 2)), ((float) (Screen.height / 2))), "Are you sure you want to quit ?");
-            if (GUI.Button(new Rect(((float) (Screen.width / 12)), (((float) Screen.height) / 2.2f), ((float) (Screen.width / 4)), ((float) (Screen.height / 5))), "Yes"))
+            GUI.Label(new Rect(Screen.width / 12, Screen.height / 5, Screen.width / 2, Screen.height / 2), "Are you sure you want to quit ?");
+            if (GUI.Button(new Rect(Screen.width / 12, Screen.height / 2.2f, Screen.width / 4, Screen.height / 5), "Yes"))
                 Application.Quit();
-            if (GUI.Button(new Rect(((float) (Screen.width / 3)), (((float) Screen.height) / 2.2f), ((float) (Screen.width / 4)), ((float) (Screen.height / 5))), "No"))
+            if (GUI.Button(new Rect(Screen.width / 3, Screen.height / 2.2f, Screen.width / 4, Screen.height / 5), "No"))
                 PlayerPrefs.SetInt("Startup", 0);
         }
         // Resuming is offered only with a saved level of at least 1; Yes clears Startup before
         // loading so the prompt does not reappear on return.
         if (PlayerPrefs.GetInt("CurrentLevel") >= 1 && PlayerPrefs.GetInt("Startup") == 1)
         {
-            GUI.Label(new Rect(((float) (Screen.width / 12)), ((float) (Screen.height / 5)), ((float) (Screen.width / 2)), ((float) (Screen.height / 2))), "Would you like to continue from where you left off ? ");
-            if (GUI.Button(new Rect(((float) (Screen.width / 12)), (((float) Screen.height) / 2.2f), ((float) (Screen.width / 4)), ((float) (Screen.height / 5))), "Yes"))
+            GUI.Label(new Rect(Screen.width / 12, Screen.height / 5, Screen.width / 2, Screen.height / 2), "Would you like to continue from where you left off ? ");
+            if (GUI.Button(new Rect(Screen.width / 12, Screen.height / 2.2f, Screen.width / 4, Screen.height / 5), "Yes"))
             {
                 PlayerPrefs.SetInt("Startup", 0);
                 Application.LoadLevel(PlayerPrefs.GetInt("CurrentLevel"));
             }
-            if (GUI.Button(new Rect(((float) (Screen.width / 3)), (((float) Screen.height) / 2.2f), ((float) (Screen.width / 4)), ((float) (Screen.height / 5))), "No"))
+            if (GUI.Button(new Rect(Screen.width / 3, Screen.height / 2.2f, Screen.width / 4, Screen.height / 5), "No"))
                 PlayerPrefs.SetInt("Startup", 0);
         }
         // Any saved level of 6 or below clears the resume flag here, after the prompt has drawn, so
@@ -73,11 +73,11 @@ public class StartScreenControls : MonoBehaviour
         // The main buttons are hidden while either prompt is showing.
         if (PlayerPrefs.GetInt("Startup") != 1 && PlayerPrefs.GetInt("Startup") != 2)
         {
-            if (GUI.Button(new Rect(((float) (Screen.width / 5)), ((float) (Screen.height - Screen.height / 3)), ((float) (Screen.width / 4)), ((float) (Screen.height / 5))), "Start"))
+            if (GUI.Button(new Rect(Screen.width / 5, Screen.height - Screen.height / 3, Screen.width / 4, Screen.height / 5), "Start"))
                 Application.LoadLevel("ToppleTowersGameModeSelection");
-            if (GUI.Button(new Rect(((float) (Screen.width / 5)), (((float) Screen.height) - (((float) Screen.height) / 1.5f)), ((float) (Screen.width / 4)), ((float) (Screen.height / 5))), "Preferences"))
+            if (GUI.Button(new Rect(Screen.width / 5, Screen.height - Screen.height / 1.5f, Screen.width / 4, Screen.height / 5), "Preferences"))
                 Application.LoadLevel("Preferences");
-            if (GUI.Button(new Rect(0f, ((float) 10), ((float) (Screen.width / 6)), ((float) (Screen.height / 7))), "Quit"))
+            if (GUI.Button(new Rect(0f, 10, Screen.width / 6, Screen.height / 7), "Quit"))
                 PlayerPrefs.SetInt("Startup", 2);
         }
     }

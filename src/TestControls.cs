@@ -20,12 +20,12 @@ public class TestControls : MonoBehaviour
         // With no touch the last drag speed decays by 10 percent each frame and keeps scrolling.
         if (iPhoneInput.touchCount == 0)
         {
-            if (Mathf.Round(((float) this.scrollPositionTextDelta)) != 0)
+            if (Mathf.Round(this.scrollPositionTextDelta) != 0)
             {
                 // The int cast truncates, so a delta of 9 falls to 8 while one between -9 and 9
                 // stops once it reaches 0 after one step.
-                this.scrollPositionTextDelta = ((int) (((float) this.scrollPositionTextDelta) * 0.9f));
-                this.scrollPositionText.y = this.scrollPositionText.y + ((float) this.scrollPositionTextDelta);
+                this.scrollPositionTextDelta = ((int) (this.scrollPositionTextDelta * 0.9f));
+                this.scrollPositionText.y = this.scrollPositionText.y + this.scrollPositionTextDelta;
             }
             return;
         }
@@ -37,7 +37,7 @@ public class TestControls : MonoBehaviour
             this.scrolling = true;
             // The drag speed is kept so scrolling can coast after the finger lifts.
             this.scrollPositionTextDelta = ((int) touch.deltaPosition.y);
-            this.scrollPositionText.y = this.scrollPositionText.y + ((float) this.scrollPositionTextDelta);
+            this.scrollPositionText.y = this.scrollPositionText.y + this.scrollPositionTextDelta;
         }
         if (touch.phase == iPhoneTouchPhase.Ended)
             this.scrolling = false;
