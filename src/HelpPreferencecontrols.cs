@@ -122,7 +122,7 @@ public class HelpPreferencecontrols : MonoBehaviour
 				
 				// The scroll position is clamped so it never goes below 0. There is no upper clamp
 				// here.
-				if(Boo.Lang.Runtime.RuntimeServices.ToBool(!(InputVector.y>0))){
+				if(!(InputVector.y>0)){
 				InputVector.y = 0;
 				}
 		

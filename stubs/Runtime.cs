@@ -19,7 +19,6 @@ namespace Boo.Lang.Runtime
 		}
 		public static int UnboxInt32(object o) => Convert.ToInt32(o);
 		public static float UnboxSingle(object o) => Convert.ToSingle(o);
-		public static bool ToBool(object o) => o is bool b ? b : IsNumber(o) ? Convert.ToDouble(o) != 0 : o != null;
 	}
 }
 
