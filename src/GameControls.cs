@@ -193,7 +193,7 @@ public class GameControls : MonoBehaviour
 		SmokeCannon.transform.parent = transform;
 		ToppleTowersGUIStyle = TextureSwapAnimator.ReturnGUILowRes();
 		ToppleTowersGUIStyleHighRes = TextureSwapAnimator.ReturnGUIHighRes();
-		CameraTexture = TextureSwapAnimator.SetRenderTexture();
+		CameraTexture = TextureSwapAnimator.ReturnRenderTexture();
 		OptionBackgroundScreen = (Texture2D) TextureSwapAnimator.ReturnBackgroundMenu();
 
 

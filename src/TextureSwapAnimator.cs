@@ -5,10 +5,6 @@ using UnityEngine;
 [Serializable]
 public class TextureSwapAnimator : MonoBehaviour
 {
-	public TextureSwapAnimator()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		// Runs in Awake so the format is set before any Start reads CameraTexture; an unassigned
@@ -16,7 +12,7 @@ public class TextureSwapAnimator : MonoBehaviour
 		CameraTexture.format = RenderTextureFormat.ARGB32;
 	}
 
-	public virtual RenderTexture SetRenderTexture()
+	public virtual RenderTexture ReturnRenderTexture()
 	{
 		return CameraTexture;
 	}
