@@ -8,10 +8,6 @@ public class Breakoff : MonoBehaviour
 	public Vector3 tensorvector ;
 	public int DontScaleTexture ;
 
-	public Breakoff ()
-	{
-	}
-	
 	public void FixedUpdate ()
 	{
 	}

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class TorchFlickerScript : MonoBehaviour
 {
-	public TorchFlickerScript()
-	{
-	}
-
 	/// <summary>
 	/// Start and Main are empty, so attaching this component changes nothing.
 	/// </summary>
