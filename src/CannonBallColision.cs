@@ -20,7 +20,6 @@ private int cyclessinceslowdown;
 			Time.fixedDeltaTime = 0.0015f;
 			CheckforCollision = 0;
 			Debug.Log("ReturnedGameSpeed after miss");
-			CheckforCollision = 0;
 			cyclessinceslowdown = 0;
 		}
 
